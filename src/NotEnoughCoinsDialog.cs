@@ -1,0 +1,7 @@
+public class NotEnoughCoinsDialog : Dialog
+{
+	public void OnGUI()
+	{
+		Draw("Not enough coins.","OK");
+	}
+}
