@@ -44,7 +44,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 		PlayerPrefs.SetString("checkCarUnlock_Name",string.Empty);
 		PlayerPrefs.SetInt("checkCarUnlock_Cash",0);
 		PlayerPrefs.SetString("checkCarUnlock_Coins",string.Empty);
-		for(int i=3;i>0;i--)
+		for(int i=cashValues.Length-1;i>0;i--)
 		{
 			if(cash>=cashValues[i]&&coins>=coinValues[i]&&PlayerPrefs.GetInt("car"+(i+1))<1)
 			{
