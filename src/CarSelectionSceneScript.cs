@@ -155,6 +155,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 	{
 		Play_ButtonClickSound();
 		noCoinsDialog.Hide();
+		notEnoughCashDialog.Hide();
 		enableGUI=true;
 	}
 	

@@ -2,6 +2,8 @@ public class NotEnoughCoinsDialog : Dialog
 {
 	public void OnGUI()
 	{
-		Draw("Not enough coins.","OK");
+		// The screen wires no handler to this dialog, so its OK closes it here.
+		if(Draw("Not enough coins.","OK")==0)
+			Hide();
 	}
 }

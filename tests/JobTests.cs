@@ -97,6 +97,7 @@ public class JobTests
 		Assert.Equal(100,PlayerPrefs.GetInt("rupees"));
 		Tap(Ok,DialogRow);
 		Tap(Play,Bottom);
+		Assert.False(Drawn("Not enough rupees"));
 		Tap(No,DialogRow);
 		Host.Frame();
 		Assert.False(Drawn("Unlock this car?"));
