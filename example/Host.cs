@@ -48,6 +48,7 @@ public static class Host
 		script.skin_button_back=Skin("button_back",100,50);
 		script.skin_button_play=Skin("button_play",150,50);
 		script.bar_steering=Texture("bar_steering",200,20);
+		script.bar_engine=Texture("bar_engine",200,20);
 		script.texture_lock=Texture("lock",64,64);
 		script.sound_touch=new AudioClip{name="touch"};
 		return script;

@@ -214,7 +214,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 		// Mathf.Lerp clamps t to 0..1, so each bar grows from its old width over one second after
 		// time.reset() and then holds.
 		GUI.DrawTexture(new Rect(Utils.getX(30), Utils.getY(190), Mathf.Lerp(oldSteerValue, carSteerValues[currentIndex]*Utils.getX(bar_steering.width)/100.0f, time.GetElapsedSeconds()), Utils.getY(bar_steering.height)), bar_steering);
-		GUI.DrawTexture(new Rect(Utils.getX(30), Utils.getY(250), Mathf.Lerp(oldEngineValue,carEngineValues[currentIndex]*Utils.getX(bar_steering.width)/100.0f, time.GetElapsedSeconds()), Utils.getY(bar_steering.height)), bar_steering);
+		GUI.DrawTexture(new Rect(Utils.getX(30), Utils.getY(250), Mathf.Lerp(oldEngineValue,carEngineValues[currentIndex]*Utils.getX(bar_engine.width)/100.0f, time.GetElapsedSeconds()), Utils.getY(bar_engine.height)), bar_engine);
 	
 		if(isCurrentCarLocked)
 		{
@@ -232,7 +232,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 				// The old widths are captured before the index changes, so the animation starts
 				// from the previous car's bar.
 				oldSteerValue=carSteerValues[currentIndex]*Utils.getX(bar_steering.width)/100.0f;
-				oldEngineValue=carEngineValues[currentIndex]*Utils.getX(bar_steering.width)/100.0f;
+				oldEngineValue=carEngineValues[currentIndex]*Utils.getX(bar_engine.width)/100.0f;
 				previousIndex=currentIndex;
 				currentIndex++;cars[currentIndex].SetActive(true);cars[previousIndex].SetActive(false);
 				
@@ -254,7 +254,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 				Play_ButtonClickSound();
 				time.reset();
 				oldSteerValue=carSteerValues[currentIndex]*Utils.getX(bar_steering.width)/100.0f;
-				oldEngineValue=carEngineValues[currentIndex]*Utils.getX(bar_steering.width)/100.0f;
+				oldEngineValue=carEngineValues[currentIndex]*Utils.getX(bar_engine.width)/100.0f;
 				previousIndex=currentIndex;
 				currentIndex--;
 				cars[currentIndex].SetActive(true);
