@@ -113,7 +113,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 		carEngineValues[1]=60;
 		
 		// A new int array is all zeros, so every car is saved as not four-wheel drive.
-		isFourWheelDrive=new int[2];
+		isFourWheelDrive=new int[carsCount];
 		
 		
 		

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, each on the example's scene from fresh PlayerPrefs, driven by
+// One test a job, each on the example's scene from fresh PlayerPrefs, driven by
 // taps and frames as a player would. Taps are given at the centres of the 1024x600 layout's buttons.
 public class JobTests
 {
